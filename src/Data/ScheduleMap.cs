@@ -1,0 +1,18 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Nop.Data.Mapping;
+using ObneRia.Nop.Scheduling.Domain;
+
+namespace ObneRia.Nop.Scheduling.Data
+{
+    public class ScheduleMap : NopEntityTypeConfiguration<Schedule>
+    {
+        public override void Configure(EntityTypeBuilder<Schedule> builder)
+        {
+            // Table name must match the entry in ScheduleObjectContext.GetTablesToDrop, or
+            // uninstall leaves this table behind.
+            builder.ToTable("SS_S_Schedule");
+            builder.HasKey(x => x.Id);
+        }
+    }
+}
