@@ -1,0 +1,27 @@
+using System;
+using System.IO;
+using Microsoft.Extensions.DependencyInjection;
+using ObneRia.Nop.Scheduling;
+using Stubs;
+
+namespace Tests
+{
+    /// <summary>
+    /// The library's services as DependancyRegistrar registers them, on the stub host's database in
+    /// a temporary file.
+    /// </summary>
+    public static class TestHost
+    {
+        public static string NewConnectionString() =>
+            $"Data Source={Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db")};Pooling=False";
+
+        public static IServiceScope Start(string storeTimeZoneId = null)
+        {
+            var connectionString = NewConnectionString();
+            var services = new ServiceCollection().AddHostStandIns(connectionString, storeTimeZoneId);
+            new DependancyRegistrar().Register(services);
+            StubHost.MigrateUp(connectionString, typeof(DependancyRegistrar).Assembly);
+            return services.BuildServiceProvider().CreateScope();
+        }
+    }
+}
