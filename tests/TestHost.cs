@@ -3,6 +3,10 @@ using System.IO;
 using Microsoft.Extensions.DependencyInjection;
 using ObneRia.Nop.Scheduling;
 using Stubs;
+using Xunit;
+
+// Each host registers the library's model maps on the one shared mapper configuration.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
