@@ -40,16 +40,14 @@ namespace Nop.Services.Helpers
 
     public class DateTimeHelper : IDateTimeHelper
     {
-        private readonly string _storeTimeZoneId;
-
         /// <param name="storeTimeZoneId">Zone id from the host's configuration; empty means the machine's local zone.</param>
         public DateTimeHelper(string storeTimeZoneId)
         {
-            _storeTimeZoneId = storeTimeZoneId;
+            DefaultStoreTimeZone = string.IsNullOrEmpty(storeTimeZoneId)
+                ? TimeZoneInfo.Local
+                : TimeZoneInfo.FindSystemTimeZoneById(storeTimeZoneId);
         }
 
-        public TimeZoneInfo DefaultStoreTimeZone => string.IsNullOrEmpty(_storeTimeZoneId)
-            ? TimeZoneInfo.Local
-            : TimeZoneInfo.FindSystemTimeZoneById(_storeTimeZoneId);
+        public TimeZoneInfo DefaultStoreTimeZone { get; }
     }
 }
