@@ -11,7 +11,7 @@ namespace ObneRia.Nop.Scheduling.Data
         {
             // Table name must match the entry in ScheduleObjectContext.GetTablesToDrop, or
             // uninstall leaves this table behind.
-            builder.ToTable("SS_S_Schedule");
+            builder.ToTable(Constants.SCHEDULE_TABLE_NAME);
             builder.HasKey(x => x.Id);
         }
     }

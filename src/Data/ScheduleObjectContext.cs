@@ -35,7 +35,7 @@ namespace ObneRia.Nop.Scheduling.Data
         {
             return new List<string>
             {
-                "SS_S_Schedule"
+                Constants.SCHEDULE_TABLE_NAME
             };
         }
 

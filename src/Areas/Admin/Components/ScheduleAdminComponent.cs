@@ -69,7 +69,7 @@ namespace ObneRia.Nop.Scheduling.Areas.Admin.Components
             PrepareStoreTimeZoneInfo(scheduleModel);
 
             // The same "Create" view serves new and existing schedules.
-            return View("Create", scheduleModel);
+            return View(Constants.ViewAdminScheduleCreate, scheduleModel);
         }
 
         private async Task<ScheduleModel> CreateScheduleAsync(EntityType entityType, int entityId)
