@@ -28,8 +28,7 @@ namespace ObneRia.Nop.Scheduling.Services
 
         public async Task<IList<Schedule>> GetAllSchedulesAsync()
         {
-            return await _scheduleRepository.Table.Select(schedule => schedule)
-                                            .ToListAsync();
+            return await _scheduleRepository.Table.ToListAsync();
         }
 
         public async Task<IList<Schedule>> GetAllSchedulesByEntityTypeAsync(EntityType entityType)
@@ -107,7 +106,7 @@ namespace ObneRia.Nop.Scheduling.Services
 
             // The list is materialised first, then each row is removed through DeleteScheduleAsync
             // so every row raises its own deleted event.
-            var schedules = (await GetAllSchedulesByEntityTypeAsync(entityType)).ToList();
+            var schedules = await GetAllSchedulesByEntityTypeAsync(entityType);
             foreach (var schedule in schedules)
             {
                 await DeleteScheduleAsync(schedule);
